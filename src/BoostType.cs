@@ -1,0 +1,5 @@
+public enum BoostType
+{
+    AimBoost,
+    ExtraSwitchBallsBoost
+}

@@ -1,0 +1,5 @@
+public static class BoostVariables
+{
+    public static bool AimBoost;
+    public static bool ExtraSwitchBallsBoost;
+}

@@ -1,0 +1,7 @@
+namespace InitScriptName
+{
+    public static class InitScript
+    {
+        public static int Gems;
+    }
+}

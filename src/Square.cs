@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Square : MonoBehaviour
+{
+    public GameObject AimGuide;
+
+    public void CheckAimBoost()
+    {
+        AimGuide.SetActive(BoostVariables.AimBoost);
+    }
+}
