@@ -22,9 +22,9 @@ public class RemoteTuningVariables : MonoBehaviour
 
     private void HandleRemoteUpdate()
     {
-        // Without a remote key, the last saved value stays, since the default came from
-        // PlayerPrefs.
-        PrLimitAmount = RemoteSettings.GetFloat("PrLimitAmount", DefaultPrLimitAmount);
+        // Without a remote key, the last saved value stays, since PrLimitAmount is always the
+        // value last saved.
+        PrLimitAmount = RemoteSettings.GetFloat("PrLimitAmount", PrLimitAmount);
         PlayerPrefs.SetFloat("PrLimitAmount", PrLimitAmount);
         PlayerPrefs.Save();
     }

@@ -6,11 +6,11 @@ using UnityEngine.UI;
 using Xunit;
 
 // The scene is the example's; each test starts on a new one with nothing saved.
-public class WheelTests
+public class SceneTests
 {
     private readonly Scene scene;
 
-    public WheelTests()
+    public SceneTests()
     {
         Engine.Reset();
         PlayerPrefs.DeleteAll();
@@ -103,5 +103,20 @@ public class WheelTests
         Assert.Equal(boost == BoostType.ExtraSwitchBallsBoost, BoostVariables.ExtraSwitchBallsBoost);
         Assert.True(scene.Wheel.MenuPurchased.activeSelf);
         Assert.Equal(boost.ToString(), scene.Wheel.MenuPurchased.GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
+    public void RemoteUpdateSavesPrLimitAmountAndAnUpdateWithoutTheKeyKeepsIt()
+    {
+        Scene.Play(0.25f);
+        RemoteSettings.Receive(new() { ["PrLimitAmount"] = 2.5f });
+        Assert.Equal(2.5f, PlayerPrefs.GetFloat("PrLimitAmount"));
+        RemoteSettings.Receive(new());
+        Assert.Equal(2.5f, RemoteTuningVariables.Instance.PrLimitAmount);
+
+        Engine.Reset();
+        new Scene();
+        Scene.Play(0.25f);
+        Assert.Equal(2.5f, RemoteTuningVariables.Instance.PrLimitAmount);
     }
 }
