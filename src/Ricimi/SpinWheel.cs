@@ -21,7 +21,7 @@ namespace Ricimi
         public GameObject BtnSpin;
         
         /// <summary>
-        /// The index picked into this array sets both the stopping angle and the AddPriceSpin case.
+        /// The index picked into this array sets both the stopping angle and the AddPrizeSpin case.
         /// Random.Range with ints excludes the upper bound, so the index runs from 0 to Length - 1.
         /// </summary>
         private float[] ListAngle = { 0, 45, 90, 135, 225};
@@ -36,8 +36,8 @@ namespace Ricimi
 
         void Start()
         {
-            TimeTemp = GetTimeDelay();
-            // GetTimeDelay returns TimeDelay when no time is saved, so the first run starts at 0
+            TimeTemp = GetElapsedSeconds();
+            // GetElapsedSeconds returns TimeDelay when no time is saved, so the first run starts at 0
             // and the spin is available. Once more than an hour has passed, the value is negative
             // and is also treated as ready.
             CurrentTimeDelay = TimeDelay - TimeTemp;
@@ -149,7 +149,7 @@ namespace Ricimi
             // may not end at 1.
             transform.eulerAngles = new Vector3(0, 0, maxAngle + startAngle);
             m_spinning = false;
-            AddPriceSpin(IndexItem);
+            AddPrizeSpin(IndexItem);
 
         }
 
@@ -177,14 +177,14 @@ namespace Ricimi
 
             // Only a free spin saves the time and restarts the cooldown. An ad spin leaves the
             // countdown untouched.
-            AddPriceSpin(IndexItem);
+            AddPrizeSpin(IndexItem);
             SaveTime();
             CurrentTimeDelay = TimeDelay;
 
         }
 
 
-        private void AddPriceSpin(int indexItem)    
+        private void AddPrizeSpin(int indexItem)    
         //индекс подставляю ты и ты смотри какие мероприятия , при выпадении этого значения мы осуществляем действия
         {
             
@@ -263,22 +263,21 @@ namespace Ricimi
         private void SaveTime()
         {
             System.DateTime dt = System.DateTime.Now;
-            // ToBinary keeps the DateTime kind, and GetTimeDelay reads it back with FromBinary.
+            // ToBinary keeps the DateTime kind, and GetElapsedSeconds reads it back with FromBinary.
             PlayerPrefs.SetString("exitDateTime", dt.ToBinary().ToString());
             PlayerPrefs.SetInt("TimeDelayAds", 1);
         }
 
-        private int GetTimeDelay()
+        private int GetElapsedSeconds()
         {
             if (PlayerPrefs.HasKey("exitDateTime"))
             {
                 System.DateTime currentTime = System.DateTime.Now;
                 long exitTime = Convert.ToInt64(PlayerPrefs.GetString("exitDateTime"));
                 System.DateTime oldTime = System.DateTime.FromBinary(exitTime);
-                System.TimeSpan TimeDelay = currentTime.Subtract(oldTime);
+                System.TimeSpan elapsed = currentTime.Subtract(oldTime);
 
-                int TimeS = (int)TimeDelay.TotalSeconds;
-                return TimeS;
+                return (int)elapsed.TotalSeconds;
             }
             else
             {
@@ -290,10 +289,10 @@ namespace Ricimi
         /// <summary>
         /// For example, 3599 gives "59:59". Minutes are not capped at 59.
         /// </summary>
-        private String TimeSFormat(int secons)
+        private String TimeSFormat(int seconds)
         {
-            int minutes = secons / 60;
-            int sec = secons % 60;
+            int minutes = seconds / 60;
+            int sec = seconds % 60;
             string ResultTime = minutes.ToString("D2") + ":" + sec.ToString("D2");
             return ResultTime;
         }
