@@ -27,7 +27,6 @@ namespace Ricimi
         private float[] ListAngle = { 0, 45, 90, 135, 225};
         private int TimeDelay = 3600;
 
-        private int TimeTemp;
         private int CurrentTimeDelay;
         private float t;
 
@@ -36,11 +35,10 @@ namespace Ricimi
 
         void Start()
         {
-            TimeTemp = GetElapsedSeconds();
             // GetElapsedSeconds returns TimeDelay when no time is saved, so the first run starts at 0
             // and the spin is available. Once more than an hour has passed, the value is negative
             // and is also treated as ready.
-            CurrentTimeDelay = TimeDelay - TimeTemp;
+            CurrentTimeDelay = TimeDelay - GetElapsedSeconds();
             
         }
 
@@ -262,9 +260,8 @@ namespace Ricimi
         }
         private void SaveTime()
         {
-            System.DateTime dt = System.DateTime.Now;
             // ToBinary keeps the DateTime kind, and GetElapsedSeconds reads it back with FromBinary.
-            PlayerPrefs.SetString("exitDateTime", dt.ToBinary().ToString());
+            PlayerPrefs.SetString("exitDateTime", System.DateTime.Now.ToBinary().ToString());
             PlayerPrefs.SetInt("TimeDelayAds", 1);
         }
 
@@ -293,8 +290,7 @@ namespace Ricimi
         {
             int minutes = seconds / 60;
             int sec = seconds % 60;
-            string ResultTime = minutes.ToString("D2") + ":" + sec.ToString("D2");
-            return ResultTime;
+            return minutes.ToString("D2") + ":" + sec.ToString("D2");
         }
 	}
 }
